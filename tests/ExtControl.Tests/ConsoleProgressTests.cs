@@ -1,4 +1,6 @@
+using System;
 using System.Diagnostics;
+using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -48,6 +50,28 @@ namespace ExtControl.Tests
             int row = int.Parse(bars[0].Groups[1].Value);
             Assert.Equal(row + 1, int.Parse(messages[0].Groups[1].Value));
             Assert.Equal(row, int.Parse(messages[1].Groups[1].Value));
+        }
+
+        [Fact]
+        public void AtHundredTheCursorMovesPastBothLinesAndRedirectedOutputGetsNothing()
+        {
+            string output = RunOnTerminal(
+                "ExtControl.ConsoleProgress.RenderConsoleProgress(100); System.Console.Write(\\\"next\\\");");
+            int row = int.Parse(Regex.Match(output, "\x1b\\[(\\d+);1H▐{40}").Groups[1].Value);
+            Assert.Matches("\x1b\\[" + (row + 2) + ";1Hnext", output);
+
+            var writer = new StringWriter();
+            TextWriter console = Console.Out;
+            Console.SetOut(writer);
+            try
+            {
+                ConsoleProgress.RenderConsoleProgress(45);
+            }
+            finally
+            {
+                Console.SetOut(console);
+            }
+            Assert.Equal("", writer.ToString());
         }
     }
 }
