@@ -49,16 +49,25 @@ namespace ExtControl
         public bool DisplayResizeButton
         {
             get { return this.m_bDisplayResizeButton; }
-            set { this.m_bDisplayResizeButton = value; }
+            set
+            {
+                this.m_bDisplayResizeButton = value;
+                this.pictCollapse.Visible = this.m_bDisplayResizeButton && !this.m_bExpanded;
+                this.pictExpanded.Visible = this.m_bDisplayResizeButton && this.m_bExpanded;
+            }
         }
 
         [Category("Appearance"), Description("")]
         public bool IsExpanded
         {
             get { return this.m_bExpanded; }
-            // Stores the state only. The icons are set only in the constructor and the icon
-            // clicks, and AfterResize is raised only by the clicks.
-            set { this.m_bExpanded = value; }
+            // Shows the icon of the new state. AfterResize is raised only by the icon clicks.
+            set
+            {
+                this.m_bExpanded = value;
+                this.pictCollapse.Visible = this.m_bDisplayResizeButton && !this.m_bExpanded;
+                this.pictExpanded.Visible = this.m_bDisplayResizeButton && this.m_bExpanded;
+            }
         }
 
         [Category("Layout"), Description("The width for the border")]
