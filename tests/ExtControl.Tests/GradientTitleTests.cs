@@ -26,6 +26,8 @@ namespace ExtControl.Tests
                 Assert.False(title.IsExpanded);
                 PictureBox collapsedIcon = shownIcon();
                 Assert.NotSame(expandedIcon, collapsedIcon);
+                Assert.Equal(expandedIcon.Bounds, collapsedIcon.Bounds);
+                Assert.Equal(caption.ClientSize.Width, collapsedIcon.Right);
 
                 FormHost.Raise(collapsedIcon, "OnClick", EventArgs.Empty);
                 Assert.True(expanded);
