@@ -34,15 +34,15 @@ namespace ExtControl
             }
         }
         /// <summary>
-        /// Empty strings leave the text unchanged. A value with a dot is stored as-is when SaveFile
-        /// is set. Any other value must pass GetFullPath, which throws on a malformed path.
+        /// Null and empty strings leave the text unchanged. A value with a dot is stored as-is when
+        /// SaveFile is set. Any other value must pass GetFullPath, which throws on a malformed path.
         /// </summary>
         public string FilePath
         {
             get { return this.txtMain.Text; }
             set 
             {
-                if (value.Contains("."))
+                if (value != null && value.Contains("."))
                 {
                     if (SaveFile)
                     {

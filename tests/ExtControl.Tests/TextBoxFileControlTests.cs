@@ -22,6 +22,8 @@ namespace ExtControl.Tests
                 Assert.Equal("/tmp/folder", box.FilePath);
                 box.FilePath = "";
                 Assert.Equal("/tmp/folder", box.FilePath);
+                box.FilePath = null;
+                Assert.Equal("/tmp/folder", box.FilePath);
 
                 Button browse = FormHost.Find<Button>(box, "...");
                 box.Enabled = false;
