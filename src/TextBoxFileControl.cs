@@ -136,6 +136,7 @@ namespace ExtControl
                         txtMain.Text=fbr.SelectedPath;
                         OnAfterButtonClick();
                     }
+                    fbr.Dispose();
                 }
                 else
                 {
