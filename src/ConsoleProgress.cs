@@ -46,9 +46,9 @@ namespace ExtControl
                 // One column short of the window so the bar does not wrap. With width 81 there are
                 // 80 cells, and 45% fills 36.
                 int totalChars = Console.WindowWidth - 1;
-                // Outside 0 to 100 one string count goes negative, and the exception is caught
-                // below.
-                int fillNum = (int)((totalChars * percentage) / 100.0);
+                // Above 100 the bar stays full. Below 0 the fill count goes negative, and the
+                // exception is caught below.
+                int fillNum = (int)((totalChars * Math.Min(percentage, 100)) / 100.0);
 
                 var progressBar = new string(progressBarCharacter, fillNum) + new string(' ', (totalChars - fillNum));
                 Console.Write(progressBar);
@@ -59,9 +59,10 @@ namespace ExtControl
 
 
                 // Separated puts the message on the line below, then steps back up so the next
-                // call redraws the bar in place.
+                // call redraws the bar in place. A new line, unlike moving the cursor, scrolls when
+                // the bar is on the last row.
                 if (barPos == BarPosition.Separated)
-                    Console.CursorTop++;
+                    Console.WriteLine();
                 
 
                 OverwriteConsoleMessage(message, barPos);
@@ -75,7 +76,8 @@ namespace ExtControl
                 if(percentage>=100)
                 {
                     // At 100 the cursor moves past the bar and message lines.
-                    Console.CursorTop+=2;
+                    Console.WriteLine();
+                    Console.WriteLine();
                     
                     Console.CursorLeft = 0;
                 }
