@@ -203,8 +203,8 @@ namespace ExtControl
         protected override void Paint(Graphics g, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
             //VARIABLES INIT
-            int hMargin = STANDARD_HORIZONTAL_MARGIN;
-            int vMargin = STANDARD_VERTICAL_MARGIN;
+            int left = STANDARD_HORIZONTAL_MARGIN;
+            int right = STANDARD_HORIZONTAL_MARGIN;
             int top = STANDARD_VERTICAL_MARGIN;
             int bottom = STANDARD_VERTICAL_MARGIN;
             int internalCellHeight = 1;
@@ -231,15 +231,13 @@ namespace ExtControl
             //SETUP ALL THE VALUES
             if (cellStyle != null)
             {
-                hMargin = cellStyle.Padding.Left;
-                // The right padding is stored in vMargin and used only as the right inset of the
-                // width. It never affects the vertical position.
-                vMargin = cellStyle.Padding.Right;
+                left = cellStyle.Padding.Left;
+                right = cellStyle.Padding.Right;
                 top = cellStyle.Padding.Top;
                 bottom = cellStyle.Padding.Bottom;
             }
             internalCellHeight = cellBounds.Bottom - cellBounds.Top - (top + bottom);
-            internalCellWidth = cellBounds.Right - cellBounds.Left - (hMargin + vMargin);
+            internalCellWidth = cellBounds.Right - cellBounds.Left - (left + right);
             // The interior is clamped to one pixel when the padding is wider or taller than the
             // cell, so the width and height stay positive for MeasureString and the rectangles.
             if (internalCellWidth <= 0) internalCellWidth = 1;
@@ -268,7 +266,7 @@ namespace ExtControl
                     // When there is no style, the text is centered in both directions inside the
                     // padded interior.
                     txtPtn.Y = cellBounds.Y + top + ((internalCellHeight - szText.Height) / 2);
-                    txtPtn.X = cellBounds.X + hMargin + ((internalCellWidth - szText.Width) / 2);
+                    txtPtn.X = cellBounds.X + left + ((internalCellWidth - szText.Width) / 2);
                 }
                 else
                 {
@@ -299,22 +297,22 @@ namespace ExtControl
                         case DataGridViewContentAlignment.TopLeft:
                         case DataGridViewContentAlignment.MiddleLeft:
                         case DataGridViewContentAlignment.BottomLeft:
-                            txtPtn.X = cellBounds.X + hMargin;
+                            txtPtn.X = cellBounds.X + left;
                             break;
                         case DataGridViewContentAlignment.TopRight:
                         case DataGridViewContentAlignment.MiddleRight:
                         case DataGridViewContentAlignment.BottomRight:
-                            txtPtn.X = cellBounds.X + hMargin + internalCellWidth - szText.Width;
+                            txtPtn.X = cellBounds.X + left + internalCellWidth - szText.Width;
                             break;
                         default:
-                            txtPtn.X = cellBounds.X + hMargin + ((internalCellWidth - szText.Width) / 2);
+                            txtPtn.X = cellBounds.X + left + ((internalCellWidth - szText.Width) / 2);
                             break;
                     }
                 }
             }
 
             //Draw the grid control
-            Rectangle flat = new Rectangle(cellBounds.X + hMargin, cellBounds.Y + top, internalCellWidth, internalCellHeight);
+            Rectangle flat = new Rectangle(cellBounds.X + left, cellBounds.Y + top, internalCellWidth, internalCellHeight);
             // The light gray fill shows the uncompleted part. The green bar below is drawn over
             // its left side.
             SolidBrush flatBgBrush = new SolidBrush(Color.FromKnownColor(KnownColor.LightGray));
@@ -330,7 +328,7 @@ namespace ExtControl
 
             if (intProgressWidth > 0)
             {
-                Rectangle bounds = new Rectangle(cellBounds.X + hMargin, cellBounds.Y + top, intProgressWidth, internalCellHeight);
+                Rectangle bounds = new Rectangle(cellBounds.X + left, cellBounds.Y + top, intProgressWidth, internalCellHeight);
                 System.Drawing.Drawing2D.LinearGradientBrush blendBrush =
                     new System.Drawing.Drawing2D.LinearGradientBrush(bounds, Color.LightGreen, Color.MediumSeaGreen, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
                 try
