@@ -151,8 +151,7 @@ namespace ExtControl
         public DataGridViewProgressBarColumn()
         {
             this.CellTemplate = new DataGridViewProgressBarCell();
-            Padding nPadding = new Padding(4, 4, 4, 4);
-            this.DefaultCellStyle.Padding = nPadding;
+            this.DefaultCellStyle.Padding = new Padding(4, 4, 4, 4);
             // The "##" placeholders print no digit for zero, so a value of 0 formats as " %" with
             // no number. This is why INIT_BAR substitutes " 0%" in the cell painter.
             this.DefaultCellStyle.Format = @"## \%";
@@ -256,10 +255,9 @@ namespace ExtControl
             //CALCS THE TEXT POSITION X AND Y
             if (formattedValue != null)
             {
-                SizeF txtWidth = new SizeF(internalCellWidth, internalCellHeight);
                 // This reads cellStyle.Font before the null check below, so the null branch there
                 // is only reached when cellStyle is not null at this point.
-                SizeF szText = g.MeasureString(formattedValue.ToString(), cellStyle.Font, txtWidth);
+                SizeF szText = g.MeasureString(formattedValue.ToString(), cellStyle.Font, new SizeF(internalCellWidth, internalCellHeight));
 
                 if (cellStyle == null)
                 {
@@ -699,7 +697,7 @@ namespace ExtControl
                 // the maximum is 0: 0/0 gives NaN and a positive/0 gives infinity, and casting
                 // either to uint gives an unspecified result.
                 uint percentValue = (uint)
-                    (((double)m_totals[taskIndex] / (double)m_maxTotals[taskIndex]) * 100);
+                    (((double)m_totals[taskIndex] / m_maxTotals[taskIndex]) * 100);
                 this.dataGridView1.Rows[taskIndex].Cells[1].Value = percentValue;
             }
         }
@@ -745,7 +743,7 @@ namespace ExtControl
                 }
 
                 uint percentValue = (uint)
-                    (((double)m_totals[taskIndex] / (double)m_maxTotals[taskIndex]) * 100);
+                    (((double)m_totals[taskIndex] / m_maxTotals[taskIndex]) * 100);
                 this.dataGridView1.Rows[taskIndex].Cells[1].Value = percentValue;
             }
         }

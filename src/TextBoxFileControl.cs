@@ -29,8 +29,7 @@ namespace ExtControl
         {
             if (AfterButtonClick != null)
             {
-                EventArgs e = new EventArgs();
-                AfterButtonClick(this, e);
+                AfterButtonClick(this, new EventArgs());
             }
         }
         /// <summary>
