@@ -313,48 +313,30 @@ namespace ExtControl
             Rectangle flat = new Rectangle(cellBounds.X + left, cellBounds.Y + top, internalCellWidth, internalCellHeight);
             // The light gray fill shows the uncompleted part. The green bar below is drawn over
             // its left side.
-            SolidBrush flatBgBrush = new SolidBrush(Color.FromKnownColor(KnownColor.LightGray));
-            try
+            using (SolidBrush flatBgBrush = new SolidBrush(Color.FromKnownColor(KnownColor.LightGray)))
             {
                 g.FillRectangle(flatBgBrush, flat);
-            }
-            finally
-            {
-                if (flatBgBrush != null)
-                    flatBgBrush.Dispose();
             }
 
             if (intProgressWidth > 0)
             {
                 Rectangle bounds = new Rectangle(cellBounds.X + left, cellBounds.Y + top, intProgressWidth, internalCellHeight);
-                System.Drawing.Drawing2D.LinearGradientBrush blendBrush =
-                    new System.Drawing.Drawing2D.LinearGradientBrush(bounds, Color.LightGreen, Color.MediumSeaGreen, System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-                try
+                using (System.Drawing.Drawing2D.LinearGradientBrush blendBrush =
+                    new System.Drawing.Drawing2D.LinearGradientBrush(bounds, Color.LightGreen, Color.MediumSeaGreen, System.Drawing.Drawing2D.LinearGradientMode.Vertical))
                 {
                     // A triangular blend peaks at the midpoint, so the bar shades light to dark to
                     // light from top to bottom.
                     blendBrush.SetBlendTriangularShape(0.5f);
                     g.FillRectangle(blendBrush, bounds);
                 }
-                finally
-                {
-                    if (blendBrush != null)
-                        blendBrush.Dispose();
-                }
             }
 
             //draw the text
             if (formattedValue != null && cellStyle != null)
             {
-                SolidBrush txtBrush = new SolidBrush(cellStyle.ForeColor);
-                try
+                using (SolidBrush txtBrush = new SolidBrush(cellStyle.ForeColor))
                 {
                     g.DrawString(formattedValue.ToString(), cellStyle.Font, txtBrush, txtPtn);
-                }
-                finally
-                {
-                    if (txtBrush != null)
-                        txtBrush.Dispose();
                 }
             }
         }
