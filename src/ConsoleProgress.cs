@@ -16,7 +16,7 @@ namespace ExtControl
         /// Renders a console progress bar.
         /// </summary>
         /// <param name="percentage">The percentage value of the progress bar</param>
-        /// <param name="barPos">The Bar Position, Separated or SameAsMessage</param>
+        /// <param name="barPos">The Bar Position, Separated or Overlapped</param>
         public static void RenderConsoleProgress(int percentage, BarPosition barPos)
         {
             // The fill color is the current foreground, so the default bar only changes the
@@ -102,7 +102,7 @@ namespace ExtControl
                 // characters are kept, plus "...".
                 message = message.Substring(0, (maxWidth - 3)) + "...";
             }
-            // Separated pads to full width to wipe out a longer earlier message. SameAsMessage
+            // Separated pads to full width to wipe out a longer earlier message. Overlapped
             // leaves the rest of the bar visible.
             if (barPos == BarPosition.Separated) message += new string(' ', maxWidth - message.Length);
 

@@ -165,12 +165,12 @@ namespace ExtControl
     internal class DataGridViewProgressBarCell : DataGridViewTextBoxCell
     {
         /// <summary>
-        //^ default horizontal margin between cell bounds and cell internal contents.
+        /// The default horizontal margin between cell bounds and cell internal contents.
         /// </summary>
         internal const int STANDARD_HORIZONTAL_MARGIN = 4;
 
         /// <summary>
-        //^ default vertical margin between cell bounds and cell internal contents.
+        /// The default vertical margin between cell bounds and cell internal contents.
         /// </summary>
         internal const int STANDARD_VERTICAL_MARGIN = 4;
 
